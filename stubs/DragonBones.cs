@@ -25,18 +25,22 @@ namespace DragonBones
     {
         public float timeScale = 1;
         readonly JsonElement data;
-        JsonElement playing;
+        readonly float frameRate;
         List<(float position, string name)> events = new List<(float, string)>();
         float time, duration;
         int playTimes, played;
         bool running;
 
-        internal Animation(string file) => data = JsonDocument.Parse(File.ReadAllText(file)).RootElement;
+        internal Animation(string file)
+        {
+            data = JsonDocument.Parse(File.ReadAllText(file)).RootElement;
+            frameRate = data.GetProperty("frameRate").GetSingle();
+        }
 
         //播放: playTimes -1 取数据中的次数, 0 循环
         public void Play(string animationName, int playTimes)
         {
-            playing = data.GetProperty("armature")[0].GetProperty("animation").EnumerateArray().First(a => a.GetProperty("name").GetString() == animationName);
+            JsonElement playing = data.GetProperty("armature")[0].GetProperty("animation").EnumerateArray().First(a => a.GetProperty("name").GetString() == animationName);
             duration = playing.GetProperty("duration").GetSingle();
             this.playTimes = playTimes >= 0 ? playTimes : playing.TryGetProperty("playTimes", out JsonElement p) ? p.GetInt32() : 1;
             events = new List<(float, string)>();
@@ -56,7 +60,7 @@ namespace DragonBones
         //推进时间, 经过的帧事件逐个发出
         internal void Advance(float seconds, Action<string> raise)
         {
-            float left = seconds * timeScale * data.GetProperty("frameRate").GetSingle();
+            float left = seconds * timeScale * frameRate;
             while (running && left > 0)
             {
                 float step = Math.Min(left, duration - time);
