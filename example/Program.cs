@@ -1,7 +1,7 @@
 /*
  * The start. Unity's scene would hold the manager, the units in their lanes, each bullet, the blade
  * on its pivot, the markers and a card-frame Image; this builds them from 预制体, runs the frame
- * loop of the stand-in and prints what each job did.
+ * loop of the stand-in and prints what each script did.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,7 +22,7 @@ int 运行至(System.Func<bool> 条件)
 }
 string 生命(Data_单位主属性 u) => $"{u.name} 生命 {u.抗性_生命值:F1} 防具 {u.抗性_防具_生命值:F1}";
 
-Debug.Log("== 1 竹笋炮手子弹 ==");
+Debug.Log("== 竹笋炮手子弹 ==");
 Data_单位主属性 友军 = 预制体.单位("友军", 0, 1, 3);
 Data_单位主属性 邻行 = 预制体.单位("二行敌人", 1, 2, 3.5f);
 Data_单位主属性 低矮 = 预制体.单位("低矮敌人", 1, 1, 4);
@@ -49,7 +49,7 @@ Debug.Log($"穿过时只认当前目标: {生命(前方)}");
 EngineLoop.Frame();
 Debug.Log($"当前目标先死 -> 目标清空 {竹笋.Data_主属性.判断_当前目标 == null}, 重新判定命中 {生命(前方)}");
 
-Debug.Log("== 2 豌豆射手子弹 ==");
+Debug.Log("== 豌豆射手子弹 ==");
 Data_单位主属性 射手 = 预制体.单位("豌豆射手", 0, 5, 0);
 射手.经验_经验获取 = 5;
 Data_单位主属性 僵尸 = 预制体.单位("敌人", 1, 5, 3);
@@ -58,7 +58,7 @@ Debug.Log($"命中前 经验 {射手.经验_经验值}, {生命(僵尸)}");
 运行至(() => 豌豆 == null);
 Debug.Log($"命中后 经验 {射手.经验_经验值}, {生命(僵尸)}, 子弹已销毁 {豌豆 == null}");
 
-Debug.Log("== 3 西瓜投手子弹 ==");
+Debug.Log("== 西瓜投手子弹 ==");
 Data_单位主属性 直击 = 预制体.单位("直击敌人", 1, 11, 2.2f);
 Data_单位主属性 下行 = 预制体.单位("十行敌人", 1, 10, 2.6f);
 Data_单位主属性 上行 = 预制体.单位("十二行敌人", 1, 12, 3.2f);
@@ -70,7 +70,7 @@ Debug.Log($"直击 x {西瓜.transform.position.x:F2} 高度 {西瓜.Data_主属
 运行至(() => 西瓜 == null);
 Debug.Log($"溅射: {生命(下行)}, {生命(上行)}; 未溅射: {生命(友方)}, {生命(远处)}; 子弹已销毁 {西瓜 == null}");
 
-Debug.Log("== 4, 5 繁花守卫子弹 与 支点 ==");
+Debug.Log("== 繁花守卫子弹 与 支点 ==");
 Data_单位主属性 守卫 = 预制体.单位("繁花守卫", 0, 20, 0);
 守卫.攻击_伤害 = 20;
 守卫.状态_修正_攻击伤害 = 1.5f;
@@ -94,7 +94,7 @@ Debug.Log($"主人销毁: 飞剑生命 {飞剑.Data_主属性.抗性_生命值},
 帧 = 运行至(() => 飞剑 == null);
 Debug.Log($"{帧} 帧后 DEATH 事件销毁飞剑: {飞剑 == null}");
 
-Debug.Log("== 6, 7 Buff_水壶效果 与 Buff_绿化带效果 ==");
+Debug.Log("== Buff_水壶效果 与 Buff_绿化带效果 ==");
 Data_单位主属性 单位甲 = 预制体.单位("单位甲", 0, 30, 0);
 单位甲.状态_水壶 = 3;
 单位甲.状态_Buff_绿化带 = 3;
@@ -124,7 +124,7 @@ Object.Destroy(单位乙.gameObject);
 EngineLoop.Run(2);
 Debug.Log($"单位乙销毁 -> 水壶已销毁 {水壶 == null}");
 
-Debug.Log("== 8 卡牌框图像 ==");
+Debug.Log("== 卡牌框图像 ==");
 Image 卡牌框 = new GameObject("卡牌框").AddComponent<Image>();
 foreach (卡牌框类型 类型 in System.Enum.GetValues<卡牌框类型>())
 {

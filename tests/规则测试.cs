@@ -1,5 +1,5 @@
 /*
- * The rules the jobs rest on: the bullets' target rules, the blade's choice and its collision child,
+ * The rules the scripts rest on: the bullets' target rules, the blade's choice and its collision child,
  * the melon's direct hit, stun and splash, 输出_伤害, the swept collider and the markers' end.
  */
 using UnityEngine;

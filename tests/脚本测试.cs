@@ -1,11 +1,11 @@
 /*
- * One test a job, each through the project's classes as the start program joins them.
+ * One test for each script, run through the project's classes as the start program joins them.
  */
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class 任务测试 : 场景
+public class 脚本测试 : 场景
 {
     [Fact]
     public void 竹笋炮手子弹_越过友军命中敌人_DEATH后销毁()
